@@ -61,7 +61,7 @@ namespace CymeZa
         public bool differentPage = false;
         public iTextSharp.text.pdf.PdfReader pdfReader;
         public int version;
-        private string password = "YOUR_PROFILE_PASSWORD";
+        private string password = "Lb4#dY9w";
 
         public List<int> statistic_C;
         public List<int> statistic_M;
@@ -168,7 +168,7 @@ namespace CymeZa
                 {
                     if (form.cancelProcess) break;
 
-                    this.size = this.pdfReader.GetPageSize(this.pdfReader.GetPageN(i));
+                    this.size = this.pdfReader.GetPageSize(i);
                     this.width_current = Convert.ToInt32(Math.Round(punkty_na_mm(this.size.Width), 0));
                     this.height_current = Convert.ToInt32(Math.Round(punkty_na_mm(this.size.Height), 0));
 
