@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Xunit;
 using static CymeZa.Tests.Measurement;

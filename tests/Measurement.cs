@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Xunit;
@@ -24,8 +23,7 @@ namespace CymeZa.Tests
         /// </summary>
         public static string MakePdf(string name, params (float width, float height, Action<PdfContentByte> draw)[] pages)
         {
-            Directory.CreateDirectory(Folder);
-            string path = Path.Combine(Folder, name);
+            string path = Temp(name);
             using (FileStream stream = new FileStream(path, FileMode.Create))
             {
                 Document document = new Document(new Rectangle(pages[0].width, pages[0].height));
