@@ -196,6 +196,7 @@ namespace CymeZa
                     proces.StartInfo.CreateNoWindow = true;
                     proces.Start();
                     proces.WaitForExit();
+                    proces.Dispose();
 
                     // The "(*" pattern matches only the plate files. Anything other than exactly
                     // four means the page did not separate into plain CMYK, so the run stops with
@@ -289,6 +290,7 @@ namespace CymeZa
                                 }
                             }
                             unsBitmap.UnlockBitmap();
+                            bitmap.Dispose();
                         }
                     }
                     // bitmap_size comes from the last plate read. This is valid because all four
@@ -595,7 +597,7 @@ namespace CymeZa
         /// </summary>
         public void SaveSummaryCsv()
         {
-            if (form.zrzuc_pokrycie_do_pliku != "")
+            if (form.zrzuc_pokrycie_do_pliku != "" && end)
             {
                 string csvFile = form.zrzuc_pokrycie_do_pliku;
                 string csvHeader = ";";
@@ -618,7 +620,7 @@ namespace CymeZa
         /// </summary>
         public void ZapiszDoCSVPrzedzialy()
         {
-            if (form.zapisz_przedzialy != "")
+            if (form.zapisz_przedzialy != "" && end)
             {
                 string csvFile = form.zapisz_przedzialy;
                 string csvHeader = ";";
@@ -665,7 +667,7 @@ namespace CymeZa
         /// </summary>
         public void ZapiszDoCSVPrzedzialy10()
         {
-            if (form.zapisz_przedzialy_10 != "")
+            if (form.zapisz_przedzialy_10 != "" && end)
             {
                 string csvFile = form.zapisz_przedzialy_10;
                 string csvHeader = ";";
@@ -713,7 +715,7 @@ namespace CymeZa
         /// </summary>
         public void ZapiszDoCSVPrzedzialySrednia()
         {
-            if (form.zapisz_przedzialy_10_srednia != "")
+            if (form.zapisz_przedzialy_10_srednia != "" && end)
             {
                 string csvFile = form.zapisz_przedzialy_10_srednia;
                 string csvHeader = ";";

@@ -13,11 +13,12 @@ namespace CymeZa.Tests
     public class Form1Tests
     {
         [Fact]
-        public void CancelStopsTheRunBeforeTheLastPageAndHandsTheButtonsBack()
+        public void CancelStopsTheRunBeforeTheLastPageWritesNoCsvAndHandsTheButtonsBack()
         {
             var pages = Enumerable.Repeat<(float, float, Action<PdfContentByte>)>((595, 842, Fill(0, 0, 595, 842, 1, 0, 0, 0)), 40).ToArray();
             Form1 form = new Form1();
-            Thread run = form.startMeasurement(MakePdf("many.pdf", pages));
+            string csv = Temp("cancelled.csv");
+            Thread run = form.startMeasurement(form.readCommandLine(new[] { "CymeZa.exe", MakePdf("many.pdf", pages), "-coverage", csv }));
             ProgressBar bar = (ProgressBar)form.Controls["progressBar1"];
             while (bar.Value < 2 && run.IsAlive) Thread.Sleep(10);
 
@@ -27,6 +28,7 @@ namespace CymeZa.Tests
 
             Assert.InRange(bar.Value, 2, 39);
             Assert.Equal("", Code(form));
+            Assert.False(File.Exists(csv));
             Assert.True(form.Controls["buttonOpen"].Enabled);
             Assert.False(cancel.Enabled);
         }
