@@ -600,7 +600,7 @@ namespace CymeZa
             if (form.zrzuc_pokrycie_do_pliku != "" && end)
             {
                 string csvFile = form.zrzuc_pokrycie_do_pliku;
-                string csvHeader = ";";
+                string csvSeparator = ";";
                 string[][] csvDatas = new string[][]
                 {
                     new string[] {sciezka_pliku,page_count.ToString(),width.ToString(),height.ToString(),CyanAverage.ToString("F2"),MagentaAverage.ToString("F2"),YellowAverage.ToString("F2"),BlackAverage.ToString("F2")}
@@ -608,7 +608,7 @@ namespace CymeZa
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
                 {
-                    Sb_CSVData.AppendLine(String.Join(csvHeader, csvDatas[i]));
+                    Sb_CSVData.AppendLine(String.Join(csvSeparator, csvDatas[i]));
                 }
                 System.IO.File.AppendAllText(csvFile, Sb_CSVData.ToString());
             }
@@ -623,7 +623,7 @@ namespace CymeZa
             if (form.zapisz_przedzialy != "" && end)
             {
                 string csvFile = form.zapisz_przedzialy;
-                string csvHeader = ";";
+                string csvSeparator = ";";
                 List<string> rekord = new List<string>();
                 rekord.Add(sciezka_pliku);
 
@@ -656,7 +656,7 @@ namespace CymeZa
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
                 {
-                    Sb_CSVData.AppendLine(String.Join(csvHeader, csvDatas[i]));
+                    Sb_CSVData.AppendLine(String.Join(csvSeparator, csvDatas[i]));
                 }
                 System.IO.File.AppendAllText(csvFile, Sb_CSVData.ToString());
             }
@@ -670,7 +670,7 @@ namespace CymeZa
             if (form.zapisz_przedzialy_10 != "" && end)
             {
                 string csvFile = form.zapisz_przedzialy_10;
-                string csvHeader = ";";
+                string csvSeparator = ";";
                 List<string> rekord = new List<string>();
                 rekord.Add(sciezka_pliku);
 
@@ -703,7 +703,7 @@ namespace CymeZa
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
                 {
-                    Sb_CSVData.AppendLine(String.Join(csvHeader, csvDatas[i]));
+                    Sb_CSVData.AppendLine(String.Join(csvSeparator, csvDatas[i]));
                 }
                 System.IO.File.AppendAllText(csvFile, Sb_CSVData.ToString());
             }
@@ -718,7 +718,7 @@ namespace CymeZa
             if (form.zapisz_przedzialy_10_srednia != "" && end)
             {
                 string csvFile = form.zapisz_przedzialy_10_srednia;
-                string csvHeader = ";";
+                string csvSeparator = ";";
                 List<string> rekord = new List<string>();
                 rekord.Add(sciezka_pliku);
 
@@ -786,7 +786,7 @@ namespace CymeZa
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
                 {
-                    Sb_CSVData.AppendLine(String.Join(csvHeader, csvDatas[i]));
+                    Sb_CSVData.AppendLine(String.Join(csvSeparator, csvDatas[i]));
                 }
                 System.IO.File.AppendAllText(csvFile, Sb_CSVData.ToString());
             }
