@@ -567,9 +567,9 @@ namespace CymeZa
             kod += dopelnij_zerami(page_count, 4) + dopelnij_zerami(width, 3) + dopelnij_zerami(height, 3);
 
             DateTime dateTime = System.DateTime.Now;
-            string lastModifiedDate = dateTime.ToString("yyyyMMdd", invariantCulture);
+            string generatedDate = dateTime.ToString("yyyyMMdd", invariantCulture);
             // The date is the time the code is generated, not the file's modification time.
-            kod += lastModifiedDate + dopelnij_zerami(file_z.Length, 11);
+            kod += generatedDate + dopelnij_zerami(file_z.Length, 11);
             kod += version;
 
             CEncryption encryption = new CEncryption();
