@@ -1,13 +1,11 @@
 using System;
 using System.IO;
 using System.Diagnostics;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
 using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
@@ -188,7 +186,7 @@ namespace CymeZa
 
                     Process proces = new Process();
                     proces.StartInfo.UseShellExecute = false;
-                    proces.StartInfo.FileName = @Application.StartupPath + @"\gs\gswin32c.exe";
+                    proces.StartInfo.FileName = Application.StartupPath + @"\gs\gswin32c.exe";
                     // Ghostscript's tiffsep device writes one grayscale TIFF per process plate,
                     // named workFile plus "(Cyan).tif" and so on, which the loop below opens.
                     // FirstPage and LastPage limit each run to page i, and -r50 renders at 50 dpi.
@@ -295,10 +293,10 @@ namespace CymeZa
                     }
                     // bitmap_size comes from the last plate read. This is valid because all four
                     // plates of a page are rendered at the same size.
-                    this.cyan /= (double)bitmap_size;
-                    this.magenta /= (double)bitmap_size;
-                    this.yellow /= (double)bitmap_size;
-                    this.black /= (double)bitmap_size;
+                    this.cyan /= bitmap_size;
+                    this.magenta /= bitmap_size;
+                    this.yellow /= bitmap_size;
+                    this.black /= bitmap_size;
 
                     // The averages collect the unrounded per-page values, so the rounding below
                     // affects only the per-page fields.
@@ -318,10 +316,10 @@ namespace CymeZa
                 {
                     // This is a plain mean of the per-page coverage, so every page counts equally
                     // whatever its size. Example: pages at 10 and 30 give 20.00.
-                    this.CyanAverage /= (double)page_count;
-                    this.MagentaAverage /= (double)page_count;
-                    this.YellowAverage /= (double)page_count;
-                    this.BlackAverage /= (double)page_count;
+                    this.CyanAverage /= page_count;
+                    this.MagentaAverage /= page_count;
+                    this.YellowAverage /= page_count;
+                    this.BlackAverage /= page_count;
                     this.CyanAverage = Math.Round(this.CyanAverage, 2);
                     this.MagentaAverage = Math.Round(this.MagentaAverage, 2);
                     this.YellowAverage = Math.Round(this.YellowAverage, 2);
@@ -507,10 +505,10 @@ namespace CymeZa
                 // suma/ilosc*(ilosc/count_pixel) reduces to suma/count_pixel, which is this band's
                 // share of the plate's overall coverage. An empty band gives 0/0, which is NaN and
                 // is reset to 0 below.
-                c = statistic_10_C_suma[i] / statistic_10_C_ilosc[i] * ((double)statistic_10_C_ilosc[i] / (double)count_pixel_C);
-                m = statistic_10_M_suma[i] / statistic_10_M_ilosc[i] * ((double)statistic_10_M_ilosc[i] / (double)count_pixel_M);
-                ye = statistic_10_Y_suma[i] / statistic_10_Y_ilosc[i] * ((double)statistic_10_Y_ilosc[i] / (double)count_pixel_Y);
-                k = statistic_10_K_suma[i] / statistic_10_K_ilosc[i] * ((double)statistic_10_K_ilosc[i] / (double)count_pixel_K);
+                c = statistic_10_C_suma[i] / statistic_10_C_ilosc[i] * ((double)statistic_10_C_ilosc[i] / count_pixel_C);
+                m = statistic_10_M_suma[i] / statistic_10_M_ilosc[i] * ((double)statistic_10_M_ilosc[i] / count_pixel_M);
+                ye = statistic_10_Y_suma[i] / statistic_10_Y_ilosc[i] * ((double)statistic_10_Y_ilosc[i] / count_pixel_Y);
+                k = statistic_10_K_suma[i] / statistic_10_K_ilosc[i] * ((double)statistic_10_K_ilosc[i] / count_pixel_K);
 
                 // 100 would print as "100.00", which is five digits after the point is removed.
                 // Capping at 99.99 keeps each field exactly four characters. The NaN of an empty
@@ -629,22 +627,22 @@ namespace CymeZa
 
                 foreach (int item in statistic_C)
                 {
-                    double p = ((double)item / (double)count_pixel_C) * 100;
+                    double p = ((double)item / count_pixel_C) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
                 foreach (int item in statistic_M)
                 {
-                    double p = ((double)item / (double)count_pixel_M) * 100;
+                    double p = ((double)item / count_pixel_M) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
                 foreach (int item in statistic_Y)
                 {
-                    double p = ((double)item / (double)count_pixel_Y) * 100;
+                    double p = ((double)item / count_pixel_Y) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
                 foreach (int item in statistic_K)
                 {
-                    double p = ((double)item / (double)count_pixel_K) * 100;
+                    double p = ((double)item / count_pixel_K) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
 
@@ -676,22 +674,22 @@ namespace CymeZa
 
                 foreach (int item in statistic_10_C_ilosc)
                 {
-                    double p = ((double)item / (double)count_pixel_C) * 100;
+                    double p = ((double)item / count_pixel_C) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
                 foreach (int item in statistic_10_M_ilosc)
                 {
-                    double p = ((double)item / (double)count_pixel_M) * 100;
+                    double p = ((double)item / count_pixel_M) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
                 foreach (int item in statistic_10_Y_ilosc)
                 {
-                    double p = ((double)item / (double)count_pixel_Y) * 100;
+                    double p = ((double)item / count_pixel_Y) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
                 foreach (int item in statistic_10_K_ilosc)
                 {
-                    double p = ((double)item / (double)count_pixel_K) * 100;
+                    double p = ((double)item / count_pixel_K) * 100;
                     rekord.Add(p.ToString("F2"));
                 }
 
