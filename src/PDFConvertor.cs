@@ -646,10 +646,9 @@ namespace CymeZa
                     rekord.Add(p.ToString("F2"));
                 }
 
-                string[] rekord_do_zapisu = rekord.ToArray();
                 string[][] csvDatas = new string[][]
                 {                    
-                    rekord_do_zapisu
+                    rekord.ToArray()
                 };
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
@@ -693,10 +692,9 @@ namespace CymeZa
                     rekord.Add(p.ToString("F2"));
                 }
 
-                string[] rekord_do_zapisu = rekord.ToArray();
                 string[][] csvDatas = new string[][]
                 {                    
-                    rekord_do_zapisu
+                    rekord.ToArray()
                 };
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
@@ -776,10 +774,9 @@ namespace CymeZa
                     index++;
                 }
 
-                string[] rekord_do_zapisu = rekord.ToArray();
                 string[][] csvDatas = new string[][]
                 {                    
-                    rekord_do_zapisu
+                    rekord.ToArray()
                 };
                 int intCsvDatas_Rows = csvDatas.GetLength(0); StringBuilder Sb_CSVData = new StringBuilder();
                 for (int i = 0; i < intCsvDatas_Rows; i++)
