@@ -863,13 +863,13 @@ namespace CymeZa
         /// </summary>
         public static string dopelnij_zerami(double liczbaDoWypisania, int liczbaZer)
         {
-            int numerx = (int)liczbaDoWypisania;
+            int numer = (int)liczbaDoWypisania;
             StringBuilder strzera = new StringBuilder(liczbaZer);
             for (int i = 0; i < liczbaZer; i++)
             {
                 strzera.Append("0");
             }
-            return numerx.ToString(strzera.ToString());
+            return numer.ToString(strzera.ToString());
         }
         /// <summary>
         /// The key bytes are the UTF-16 encoding of the password, two bytes per character. The same
