@@ -200,7 +200,7 @@ namespace CymeZa
                     // four means the page did not separate into plain CMYK, so the run stops with
                     // an error.
                     int count_tmp = System.IO.Directory.GetFiles(Path.GetTempPath(), file_tmp + "(*").Length;
-                    if (count_tmp != 4)
+                    if (count_tmp != colors.Length)
                     {
                         form.exportErrorResult(form.rm.GetString("ErrorCMYK"));
                         Dispose();
